@@ -36,7 +36,7 @@ namespace AdvancedPickaxe
 
 			Mod_Enabled = Config.Bind("General", "Mod_Enable", true, "Enable/Disable mod");
 			if (Mod_Enabled.Value == false) return;
-			Harmony.CreateAndPatchAll(System.Reflection.Assembly.GetExecutingAssembly());
+			new Harmony("Advanced_Pickaxe").PatchAll(System.Reflection.Assembly.GetExecutingAssembly());
 		}
 
 		[HarmonyPatch(typeof(Attack), "SpawnOnHitTerrain")]
