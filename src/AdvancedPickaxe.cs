@@ -19,7 +19,7 @@ namespace AdvancedPickaxe
 	public class AdvancedPickaxe : BaseUnityPlugin
 	{
 		private static bool MENUON = false;
-		private static Rect RECTING = new Rect(100, 300, 665, 350);
+		private static Rect WindowRect = new Rect(100, 300, 665, 350);
 
 
 		static float PickaxeAOE = 1;
@@ -40,7 +40,7 @@ namespace AdvancedPickaxe
 		}
 
 		[HarmonyPatch(typeof(Attack), "SpawnOnHitTerrain")]
-		public static class AOETEST2
+		public static class SpawnOnHitTerrainPatch
 		{
 			/// <summary>
 			/// Writes the slider values into the dig prefab's TerrainModifier before it spawns, so
@@ -132,7 +132,7 @@ namespace AdvancedPickaxe
 			if (MENUON == true)
 			{
 				GUI.backgroundColor = Color.white;
-				RECTING = GUI.Window(2377245, RECTING, GUIBUILDER, "Pickaxe");
+				WindowRect = GUI.Window(2377245, WindowRect, GUIBUILDER, "Pickaxe");
 			}
 		}
 		void GUIBUILDER(int windowId)
@@ -205,19 +205,19 @@ namespace AdvancedPickaxe
 		}
 		[HarmonyPatch(typeof(Heightmap), "SetHeight")]
 
-		public static class sdajdsajidas
+		public static class SetHeightPatch
 		{
 			static void Postfix(Heightmap __instance ,int x, int y, float h, ref List<float> ___m_heights)
 			{
 				Player instance = Player.m_localPlayer;
 				if (instance)
                 {
-					float value = Traverse.Create(instance).Field("m_waterLevel").GetValue<float>();
+					float waterLevel = Traverse.Create(instance).Field("m_waterLevel").GetValue<float>();
 
 					int num = __instance.m_width + 1;
 					// Row-major index: each heightmap row holds m_width + 1 samples, so (x, y)
 					// lives at y * num + x.
-					if (PickaxeLimitsInt > 0 && ZoneSystem.instance.GetGroundHeight(instance.transform.position) - value <= (float)15 )
+					if (PickaxeLimitsInt > 0 && ZoneSystem.instance.GetGroundHeight(instance.transform.position) - waterLevel <= (float)15 )
 					{
 						// Only while the counter set by a dig is running and the player stands no
 						// more than 15 units above water level; the stored height is the requested
