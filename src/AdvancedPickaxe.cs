@@ -36,7 +36,7 @@ namespace AdvancedPickaxe
 
 			Mod_Enabled = Config.Bind("General", "Mod_Enable", true, "Enable/Disable mod");
 			if (Mod_Enabled.Value == false) return;
-			new Harmony("Advanced_Pickaxe").PatchAll(System.Reflection.Assembly.GetExecutingAssembly());
+			new Harmony("Advanced_Pickaxe").PatchAll(Assembly.GetExecutingAssembly());
 		}
 
 		[HarmonyPatch(typeof(Attack), "SpawnOnHitTerrain")]
@@ -56,15 +56,15 @@ namespace AdvancedPickaxe
 					{
 						// A depth slider value of 1 gives an offset of 0.5; Reverse raises the
 						// ground by the same amount a normal dig lowers it.
-						original.m_levelOffset = (float)PickaxeDepth - 0.5f;
+						original.m_levelOffset = PickaxeDepth - 0.5f;
 					}
 					else
 					{
-						original.m_levelOffset = -((float)PickaxeDepth - 0.5f);
+						original.m_levelOffset = -(PickaxeDepth - 0.5f);
 					}
 					// The radius is always half a unit more than the slider, so AOE 1 gives radius
 					// 1.5.
-					original.m_levelRadius = (float)PickaxeAOE +0.5f;
+					original.m_levelRadius = PickaxeAOE +0.5f;
 					if (IsPickaxeLimits == true)
                     {
 						// Opens a 30-frame window in which the SetHeight postfix rewrites heights;
@@ -86,16 +86,16 @@ namespace AdvancedPickaxe
 			{
 				// Right mouse toggles the panel only while the right-hand item's name contains
 				// "pickaxe"; otherwise the branch below can still close an open panel.
-				if (Input.GetKeyDown(KeyCode.Mouse1) && instance.GetRightItem() != null && instance.GetRightItem().m_shared.m_name.Contains("pickaxe") == (true))
+				if (Input.GetKeyDown(KeyCode.Mouse1) && instance.GetRightItem() != null && instance.GetRightItem().m_shared.m_name.Contains("pickaxe"))
 				{
-					MENUON = MENUON == false;
+					MENUON = !MENUON;
 					if (MENUON == true)
 					{
 						// While the panel is open the cursor is freed and camera and player input
 						// are disabled so slider drags do not move the view; each close path must
 						// undo all four.
 						Cursor.lockState = CursorLockMode.None;
-						Cursor.visible = (true);
+						Cursor.visible = true;
 						GameCamera.instance.enabled = false;
 						PlayerController playerController = Player.m_localPlayer.GetComponent<PlayerController>();
 						playerController.enabled = false;
@@ -138,7 +138,6 @@ namespace AdvancedPickaxe
 		void GUIBUILDER(int windowId)
 		{
 			GUIStyle buttonStyle = new GUIStyle(GUI.skin.button);
-			GUIStyle silder = new GUIStyle(GUI.skin.horizontalSlider);
 			GUIStyle close = new GUIStyle(GUI.skin.button);
 			GUIStyle labelStyle = new GUIStyle(GUI.skin.label);
 
@@ -182,10 +181,10 @@ namespace AdvancedPickaxe
 			GUILayout.Label("Pickaxe AOE: " + Convert.ToString(PickaxeAOE), labelStyle);
 			// The value is rounded to one decimal before it is drawn, so the label and the slider
 			// show steps of 0.1 from 1 to 30.
-			PickaxeAOE = (float)GUILayout.HorizontalSlider((float)Math.Round(PickaxeAOE, 1), 1, 30);
+			PickaxeAOE = GUILayout.HorizontalSlider((float)Math.Round(PickaxeAOE, 1), 1, 30);
 
             GUILayout.Label("Pickaxe Depth: " + Convert.ToString(PickaxeDepth), labelStyle);
-            PickaxeDepth = (float)GUILayout.HorizontalSlider((float)Math.Round(PickaxeDepth, 1), 1, 10);
+            PickaxeDepth = GUILayout.HorizontalSlider((float)Math.Round(PickaxeDepth, 1), 1, 10);
 
 			buttonStyle.normal.textColor = IsPickaxeLimits == true ? Color.green : Color.red;
 			buttonStyle.hover.textColor = IsPickaxeLimits == true ? Color.green : Color.red;
@@ -217,7 +216,7 @@ namespace AdvancedPickaxe
 					int num = __instance.m_width + 1;
 					// Row-major index: each heightmap row holds m_width + 1 samples, so (x, y)
 					// lives at y * num + x.
-					if (PickaxeLimitsInt > 0 && ZoneSystem.instance.GetGroundHeight(instance.transform.position) - waterLevel <= (float)15 )
+					if (PickaxeLimitsInt > 0 && ZoneSystem.instance.GetGroundHeight(instance.transform.position) - waterLevel <= 15)
 					{
 						// Only while the counter set by a dig is running and the player stands no
 						// more than 15 units above water level; the stored height is the requested

@@ -57,7 +57,7 @@ namespace UnityEngine
 		public GUIStyle() { }
 		public GUIStyle(GUIStyle other) { fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment; normal.textColor = other.normal.textColor; hover.textColor = other.hover.textColor; }
 	}
-	public class GUISkin { public GUIStyle button = new GUIStyle(), horizontalSlider = new GUIStyle(), label = new GUIStyle(); }
+	public class GUISkin { public GUIStyle button = new GUIStyle(), label = new GUIStyle(); }
 	public static class GUI
 	{
 		public delegate void WindowFunction(int id);
